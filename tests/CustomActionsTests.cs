@@ -13,7 +13,7 @@ namespace Quadato.Installer.Tests
     public class CustomActionsTests
     {
         /// <summary>
-        /// SetElmexePath joins the company's ProgramRoot with ELM.exe, and throws for a company with no ELM entry.
+        /// SetElmexePath joins the company's ProgramRoot with ELM.exe, and leaves it empty for a company with no ELM entry.
         /// </summary>
         [Fact]
         public void SetElmexePathReadsProgramRootOfTheCompany()
@@ -35,8 +35,9 @@ namespace Quadato.Installer.Tests
                 Registry.LocalMachine.DeleteSubKeyTree(@"Software\QuadatoTest");
             }
 
-            // With the company's key gone, the action throws.
-            Assert.ThrowsAny<Exception>(() => CustomActions.SetElmexePath(session));
+            // With the company's key gone, the action still succeeds and ELMEXEPATHNAME is emptied.
+            Run(CustomActions.SetElmexePath, session);
+            Assert.Equal(string.Empty, session["ELMEXEPATHNAME"]);
         }
 
         /// <summary>

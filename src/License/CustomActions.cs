@@ -35,10 +35,16 @@ namespace Quadato.Installer.License
             // With no EssRegCompanyName the path becomes "Software\\\ELM\..." and still gets
             // opened.
             String regpath = @"Software\" + companyname + @"\ELM\InstallInfo\Directories";
-            RegistryKey essReg = Registry.LocalMachine.OpenSubKey(regpath);
-            // A missing registry key or ProgramRoot value throws here, outside any try, so the
-            // action fails instead of returning Success.
-            elmexepathname = Path.Combine(essReg.GetValue("ProgramRoot").ToString(), "ELM.exe");
+            using (RegistryKey essReg = Registry.LocalMachine.OpenSubKey(regpath))
+            {
+                // A missing registry key or ProgramRoot value leaves elmexepathname empty, and
+                // the action still returns Success.
+                object programroot = essReg?.GetValue("ProgramRoot");
+                if (programroot != null)
+                {
+                    elmexepathname = Path.Combine(programroot.ToString(), "ELM.exe");
+                }
+            }
             session["ELMEXEPATHNAME"] = elmexepathname;
 
             log.WriteLog("End Quadato.Installer.License.CustomActions.SetElmexePath");
