@@ -121,10 +121,10 @@ namespace Quadato.Installer.License
 
             try
             {
-                string dir = session["ALLUSERS"]; // this is true for machine scope install by (AdminExecuteSequence) or (InstallExecute)
+                string allusers = session["ALLUSERS"]; // this is true for machine scope install by (AdminExecuteSequence) or (InstallExecute)
                 // Only the exact value "1" selects machine scope; "2" or empty falls to the
                 // per-user branch.
-                if (dir.Equals("1"))
+                if (allusers.Equals("1"))
                 { 
                     all_users_rights = true;
                 }
